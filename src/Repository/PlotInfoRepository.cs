@@ -34,7 +34,7 @@ namespace LorviNor.DataAccess.Repository
             }
             if (!string.IsNullOrWhiteSpace(includeProperties))
             {
-                foreach (var includeProp in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var includeProp in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
                 {
                     query = query.Include(includeProp.Trim());
                 }

@@ -6,7 +6,7 @@ using Microsoft.EntityFrameworkCore;
 namespace LorviNor.DataAccess.Repository
 {
     /// <summary>
-    /// Same as the plot repository, but for sub-plots, which have no Lease statistics.
+    /// Same as the plot repository, but for sub-plots.
     /// </summary>
     public class PlotInfoSubRepository : Repository<PlotInfoSub>, IPlotInfoSubRepository
     {
@@ -64,6 +64,11 @@ namespace LorviNor.DataAccess.Repository
         public int GetTotalJoinOwner()
         {
             return _db.PlotInfoSubs.Count(c => c.Gender == "JOINT OWNERSHIP");
+        }
+
+        public int GetTotalLease()
+        {
+            return _db.PlotInfoSubs.Count(c => c.Lease == "LEASED");
         }
 
         public int GetTotalMalePlots()

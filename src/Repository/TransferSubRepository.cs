@@ -17,6 +17,11 @@ namespace LorviNor.DataAccess.Repository
             _db = db;
         }
 
+        public int Count()
+        {
+            return _db.TransferSub.Count();
+        }
+
         public IQueryable<TransferSub> GetQuery(Expression<Func<TransferSub, bool>>? filter = null)
         {
             IQueryable<TransferSub> query = _db.TransferSub;

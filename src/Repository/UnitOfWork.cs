@@ -1,4 +1,3 @@
-using LorviNor.DataAccess.Data;
 using LorviNor.DataAccess.Repository.IRepository;
 using LorviNor.Models;
 using System.Linq;

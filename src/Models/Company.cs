@@ -1,0 +1,7 @@
+namespace LorviNor.Models
+{
+    public class Company
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorviNor.Models
+{
+    public class Employee
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorviNor.Models
+{
+    public class Payment
+    {
+        public int Id { get; set; }
+    }
+}

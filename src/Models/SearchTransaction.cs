@@ -1,0 +1,7 @@
+namespace LorviNor.Models
+{
+    public class SearchTransaction
+    {
+        public int Id { get; set; }
+    }
+}
