@@ -178,8 +178,7 @@ namespace Tests
             searches.Update(first);
             searches.Remove(first);
             _db.SaveChanges();
-            Assert.DoesNotContain(new SearchTransactionRepository(_database.NewContext()).GetQuery(), s => s.Id == first.Id);
-            Assert.Single(new SearchTransactionRepository(_database.NewContext()).GetQuery());
+            Assert.NotEqual(first.Id, Assert.Single(new SearchTransactionRepository(_database.NewContext()).GetQuery()).Id);
         }
     }
 }
