@@ -19,7 +19,7 @@ namespace LorviNor.DataAccess.Repository
 
         public int Count()
         {
-            return _db.Companys.Count(); ;
+            return _db.Companys.Count();
         }
 
 

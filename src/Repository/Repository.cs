@@ -32,9 +32,9 @@ namespace LorviNor.DataAccess.Repository
             // Entries are not trimmed here, so "A, B" passes " B" to Include.
             if (includeProperties != null)
             {
-                foreach (var propetry in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var includeProp in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    query = query.Include(propetry);
+                    query = query.Include(includeProp);
                 }
             }
 
