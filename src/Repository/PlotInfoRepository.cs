@@ -36,7 +36,7 @@ namespace LorviNor.DataAccess.Repository
             {
                 foreach (var includeProp in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
                 {
-                    query = query.Include(includeProp.Trim());
+                    query = query.Include(includeProp);
                 }
             }
 
